@@ -12,6 +12,7 @@ using System.Xml.Schema;
 
 using QuaveLix.Data;
 using QuaveLix.Generic;
+using Enums = QuaveLix.Generic.Enums;
 using QuaveLix.Network;
 using QuaveLix.Wireshark;
 

@@ -1,0 +1,59 @@
+namespace QuaveLix.Generic.Enums
+{
+    /// <summary>
+    /// State of a worker thread (ThreadWrapper, ProcessTask) or of a Wireshark application call.
+    /// The upper-case and older names are other names of the same states.
+    /// </summary>
+    public enum ThreadStatusState
+    {
+        NotInitialized,
+        Running,
+        Completed,
+        Aborted,
+        THREAD_RUNNING = Running,
+        THREAD_COMPLETE = Completed,
+        Active = Running,
+        Neutral = NotInitialized
+    }
+
+    /// <summary>
+    /// Result of one step of an analysis.  END_PROCESS is another name of Success.
+    /// </summary>
+    public enum AnalysisStatus
+    {
+        Success,
+        WarningWithData,
+        Failure,
+        NoData,
+        END_PROCESS = Success
+    }
+
+    /// <summary>
+    /// State of the analysis started by the Analyze button.
+    /// </summary>
+    public enum ProcessStatusState
+    {
+        NotStarted,
+        Active,
+        Paused,
+        Aborted,
+        Completed
+    }
+
+    /// <summary>
+    /// What a header field given in the Protocol Profiles window must be.
+    /// </summary>
+    public enum ValidateWiresharkFieldType
+    {
+        ADDRESS,
+        TIMESTAMP
+    }
+
+    /// <summary>
+    /// How JitterStatistics works out its statistics.
+    /// </summary>
+    public enum AnalysisMethod
+    {
+        OriginalAnalysis
+    }
+}
