@@ -42,19 +42,19 @@ namespace QuaveLix.Generic
         {
             byte_list = new List<byte>();
 
-            if (String.IsNullOrEmpty(address_string) || _number_of_bytes_per_delimiter < 1)
+            if (String.IsNullOrEmpty(address_string))
                 return false;
 
             string[] groups = address_string.Split(_delimiter_list.ToArray());
             if (groups.Length * _number_of_bytes_per_delimiter != _list_length)
                 return false;
 
+            int digit_base = _is_hex ? 16 : 10;
+            int max_digits = (_is_hex ? 2 : 3) * _number_of_bytes_per_delimiter;
             List<byte> temp_byte_list = new List<byte>();
             foreach (string group in groups)
             {
                 ulong value = 0;
-                int digit_base = _is_hex ? 16 : 10;
-                int max_digits = _is_hex ? 2 * _number_of_bytes_per_delimiter : 3 * _number_of_bytes_per_delimiter;
 
                 if (group.Length == 0 || group.Length > max_digits)
                     return false;
