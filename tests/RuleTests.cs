@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows;
 using QuaveLix.Data;
 using QuaveLix.Generic.Enums;
@@ -81,6 +82,24 @@ namespace QuaveLix.Tests
             Assert.Equal("", field.FieldDescription);
         }
 
+        // Capinfos and TShark each run their program through a ProcessTask of their own.
+        [Fact]
+        public void ProcessTasksRunningAtOnceKeepTheirOwnOutput()
+        {
+            ProcessTask first = new ProcessTask();
+            ProcessTask second = new ProcessTask();
+            first.Application = second.Application = new FileInfo("/bin/sh");
+            first.Arguments = "-c \"sleep 1; echo first\"";
+            second.Arguments = "-c \"sleep 1; echo second\"";
+            first.StartTask();
+            second.StartTask();
+            while (first.Status != ThreadStatusState.Completed || second.Status != ThreadStatusState.Completed)
+                Thread.Sleep(100);
+
+            Assert.Equal(new[] { "first" }, first.ProcessOutputLines);
+            Assert.Equal(new[] { "second" }, second.ProcessOutputLines);
+        }
+
         [Fact]
         public void HistogramOfOneValueHasOnePointAndOfNoPointsNone()
         {
@@ -121,7 +140,7 @@ namespace QuaveLix.Tests
         }
 
         [Fact]
-        public void ToolsAreNotValidWithoutTheAppPathsKeyOrTheProgram()
+        public void ToolsAreNotValidWithoutTheAppPathsKeyTheProgramOrItsVersion()
         {
             string empty_folder = Path.Combine(Path.GetDirectoryName(_wireshark.WiresharkFolder), "Empty");
             Directory.CreateDirectory(empty_folder);
@@ -132,6 +151,21 @@ namespace QuaveLix.Tests
 
                 WiresharkFixture.Register(empty_folder);
                 AssertNotValid("Application file does not exist!");
+
+                // Programs that print nothing, then Wireshark 4.0's own, whose version is the third word
+                foreach (string name in new[] { "capinfos", "tshark" })
+                {
+                    WiresharkFixture.Link("/bin/true", empty_folder + "\\" + name + ".exe");
+                    WiresharkFixture.Link("/bin/true", Path.Combine(empty_folder, name + ".exe"));
+                }
+                AssertNotValid("Application gave no output!");
+
+                foreach (string name in new[] { "capinfos", "tshark" })
+                {
+                    File.Delete(Path.Combine(empty_folder, name + ".exe"));
+                    WiresharkFixture.Link("/usr/bin/" + name, Path.Combine(empty_folder, name + ".exe"));
+                }
+                AssertNotValid("", ThreadStatusState.Completed);
             }
             finally
             {
@@ -139,7 +173,7 @@ namespace QuaveLix.Tests
             }
         }
 
-        private static void AssertNotValid(string message)
+        private static void AssertNotValid(string message, ThreadStatusState status = ThreadStatusState.Aborted)
         {
             Capinfos capinfos = new Capinfos();
             capinfos.ValidateApplication();
@@ -147,10 +181,10 @@ namespace QuaveLix.Tests
             tshark.ValidateApplication();
 
             Assert.False(capinfos.IsValid);
-            Assert.Equal(ThreadStatusState.Aborted, capinfos.Status);
+            Assert.Equal(status, capinfos.Status);
             Assert.Equal(message, capinfos.ErrorMessage);
             Assert.False(tshark.IsValid);
-            Assert.Equal(ThreadStatusState.Aborted, tshark.Status);
+            Assert.Equal(status, tshark.Status);
             Assert.Equal(message, tshark.ErrorMessage);
         }
 

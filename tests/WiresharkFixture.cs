@@ -90,7 +90,7 @@ namespace QuaveLix.Tests
             Directory.Delete(Path.GetDirectoryName(WiresharkFolder), true);
         }
 
-        private static void Link(string target, string link)
+        public static void Link(string target, string link)
         {
             Process.Start(new ProcessStartInfo("ln", "-s \"" + target + "\" \"" + link + "\"") { UseShellExecute = false }).WaitForExit();
         }
@@ -105,8 +105,8 @@ namespace QuaveLix.Tests
     }
 
     /// <summary>
-    /// Tests that run capinfos or tshark share the fixture and run one at a time: ProcessTask keeps the
-    /// programs' output in static lists.
+    /// Tests that run capinfos or tshark share the fixture and run one at a time: one of them changes the
+    /// App Paths key that the others read.
     /// </summary>
     [CollectionDefinition("Wireshark")]
     public class WiresharkCollection : ICollectionFixture<WiresharkFixture>

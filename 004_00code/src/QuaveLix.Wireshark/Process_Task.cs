@@ -72,7 +72,7 @@ namespace QuaveLix.Wireshark
             }
         }
 
-        private static string _application_verb;
+        private string _application_verb;
         public string ApplicationVerb
         {
             get
@@ -101,7 +101,7 @@ namespace QuaveLix.Wireshark
             }
         }
 
-        private static List<string> _process_output_lines;
+        private List<string> _process_output_lines;
         public List<string> ProcessOutputLines
         {
             get
@@ -114,7 +114,7 @@ namespace QuaveLix.Wireshark
             }
         }
 
-        private static List<string> _process_error_lines;
+        private List<string> _process_error_lines;
         public List<string> ProcessErrorLines
         {
             get
@@ -135,7 +135,7 @@ namespace QuaveLix.Wireshark
         /// </summary>
         /// <param name="sendingProcess">Reference back to the process it's self.</param>
         /// <param name="outLine">Data information to the data received.</param>
-        private static void ProcessTaskOutputHandler(Object sendingProcess, System.Diagnostics.DataReceivedEventArgs outLine)
+        private void ProcessTaskOutputHandler(Object sendingProcess, System.Diagnostics.DataReceivedEventArgs outLine)
         {
             // Collect the process output.
             if (!String.IsNullOrEmpty(outLine.Data))
@@ -144,7 +144,7 @@ namespace QuaveLix.Wireshark
             }
         }
 
-        private static void ProcessTaskErrorHandler(Object sendingProcess, System.Diagnostics.DataReceivedEventArgs errLine)
+        private void ProcessTaskErrorHandler(Object sendingProcess, System.Diagnostics.DataReceivedEventArgs errLine)
         {
             if (!String.IsNullOrEmpty(errLine.Data))
             {

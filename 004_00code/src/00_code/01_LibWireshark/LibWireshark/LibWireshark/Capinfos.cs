@@ -133,6 +133,11 @@ namespace QuaveLix.Wireshark
                         _progress.Current = _progress.Maximum;
                         _status = ThreadStatusState.Completed;
                     }
+                    else
+                    {
+                        ErrorMessage = "Application gave no output!";
+                        _status = ThreadStatusState.Aborted;
+                    }
                 }
                 else
                 {
@@ -154,7 +159,8 @@ namespace QuaveLix.Wireshark
             split = first_line.Split( ' ' );
             if (split.Length >= 2)
             {
-                _version_number = new Version( split[1] );
+                if (!Version.TryParse( split[1], out _version_number ))
+                    _version_number = new Version();
             }
         }
 
