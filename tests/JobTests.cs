@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows;
 using System.Xml;
 using System.Xml.Serialization;
@@ -112,11 +114,22 @@ namespace QuaveLix.Tests
         [Fact]
         public void AnalyzeGivesTheJitterOfEachNetworkPair()
         {
+            // capinfos's English dates and decimal points, read on a German machine
             Capinfos capinfos = new Capinfos();
             capinfos.ValidateApplication();
-            capinfos.GetCaptureFileInformation(WiresharkFixture.Capture);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                capinfos.GetCaptureFileInformation(WiresharkFixture.Capture);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             Assert.True(capinfos.IsValidCaptureFile);
+            Assert.Equal(ThreadStatusState.Completed, capinfos.Status);
             WiresharkFileInfo info = capinfos.CaptureFileInfo;
             Assert.Equal(15, info.FilePackets);
             Assert.Equal(1254, info.FileSize);

@@ -989,7 +989,7 @@ namespace QuaveLix
                         int current_number;
                         double current_time;
                         int.TryParse(current_packet.Number, out current_number);
-                        double.TryParse(current_packet.Time, out current_time);
+                        double.TryParse(current_packet.Time, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out current_time);
 
                         // It is already assumed that source and destination are MAC and IP addresses
                         current_mac_source = new EthernetMACAddr(current_packet.Source);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
 using QuaveLix.Generic.Enums;
@@ -263,15 +264,15 @@ namespace QuaveLix.Wireshark
                         break;
                     case "Capture duration" :
                         split = val.Split( ' ' );
-                        double.TryParse( split[0], out d_val );
+                        double.TryParse( split[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d_val );
                         _capture_file_info.FileDuration = d_val;
                         break;
                     case "Start time" :
-                        ok = DateTime.TryParseExact( val, "ddd MMM dd HH:mm:ss yyyy", null, System.Globalization.DateTimeStyles.AllowWhiteSpaces, out temp_date );
+                        ok = DateTime.TryParseExact( val, "ddd MMM dd HH:mm:ss yyyy", CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AllowWhiteSpaces, out temp_date );
                         _capture_file_info.FileStart = new DateTime( temp_date.Ticks );
                         break;
                     case "End time" :
-                        ok = DateTime.TryParseExact( val, "ddd MMM dd HH:mm:ss yyyy", null, System.Globalization.DateTimeStyles.AllowWhiteSpaces, out temp_date );
+                        ok = DateTime.TryParseExact( val, "ddd MMM dd HH:mm:ss yyyy", CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AllowWhiteSpaces, out temp_date );
                         _capture_file_info.FileEnd = new DateTime( temp_date.Ticks );
                         break;
                     case "Data rate" :
@@ -280,12 +281,12 @@ namespace QuaveLix.Wireshark
                         {
                             if (split[1] == "bytes/s")
                             {
-                                double.TryParse( split[0], out d_val );
+                                double.TryParse( split[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d_val );
                                 _capture_file_info.FilePacketRateInBytes = d_val;
                             }
                             if (split[1] == "bits/s")
                             {
-                                double.TryParse( split[0], out d_val );
+                                double.TryParse( split[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d_val );
                                 _capture_file_info.FilePacketRateInBits = d_val;
                             }
                         }
@@ -294,7 +295,7 @@ namespace QuaveLix.Wireshark
                         break;
                     case "Average packet size" :
                         split = val.Split( ' ' );
-                        double.TryParse( split[0], out d_val );
+                        double.TryParse( split[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d_val );
                         _capture_file_info.FilePacketSize = d_val;
                         break;
                     default :
