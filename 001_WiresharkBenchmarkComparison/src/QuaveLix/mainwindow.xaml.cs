@@ -685,7 +685,7 @@ namespace QuaveLix
         /// </summary>
         private void background_worker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            if ((Enums.AnalysisStatus)(e.Result) == Enums.AnalysisStatus.Success)
+            if (e.Error == null && (Enums.AnalysisStatus)(e.Result) == Enums.AnalysisStatus.Success)
             {
                 // Makes the text box results more usable, showing report parameters in the text box and graphing
                 // capabilities in the plotter.  The report is saved to the same location as the capture file with 
@@ -888,7 +888,8 @@ namespace QuaveLix
             // Load the PSML document
             System.Xml.XmlReader psml_reader = System.Xml.XmlReader.Create(_tshark.TemporaryFile.FullName);
             System.Xml.XmlDocument psml_document = new System.Xml.XmlDocument();
-            psml_document.Load(psml_reader);
+            using (psml_reader)
+                psml_document.Load(psml_reader);
             System.Xml.XmlElement psml_root = psml_document.DocumentElement;
 
             // Read the structure (i.e. - order of columns in file) section of the PSML file
@@ -1160,6 +1161,10 @@ namespace QuaveLix
                 }// endif
 
             }// endfor
+
+            // No network pair has the 10 data points that a usable dataset needs
+            if (Results.Datasets.Count == 0)
+                process_status = Enums.AnalysisStatus.NoData;
 
             // Make sure the progress bar is completed at the end of the loop
             _progress.Current = _progress.Maximum;
