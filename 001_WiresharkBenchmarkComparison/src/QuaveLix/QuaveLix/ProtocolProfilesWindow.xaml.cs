@@ -199,9 +199,9 @@ namespace QuaveLix
 					desc = _current_wireshark_fields.WiresharkHeaderFields[header_index].FieldDescription;
 
 					type_index = _field_types.IndexOf(_current_wireshark_fields.WiresharkHeaderFields[header_index].Type);
-					type = _wireshark_field_types[type_index].Name;
+					type = type_index == -1 ? "" : _wireshark_field_types[type_index].Name;
 
-					is_checked = true;
+					is_checked = type_index != -1;
 				} // if (_header_fields.Contains(abbr_box.Text))
 				else
 				{

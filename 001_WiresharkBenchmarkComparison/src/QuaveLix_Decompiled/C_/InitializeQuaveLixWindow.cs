@@ -147,8 +147,19 @@ namespace QuaveLix
 			{
 				XmlSerializer xmlSerializer = new XmlSerializer(typeof(WiresharkFields));
 				TextReader textReader = new StreamReader(fileInfo.FullName);
-				this._current_wireshark_fields = (WiresharkFields)xmlSerializer.Deserialize(textReader);
-				textReader.Close();
+				try
+				{
+					this._current_wireshark_fields = (WiresharkFields)xmlSerializer.Deserialize(textReader);
+				}
+				catch (InvalidOperationException)
+				{
+					// A fields file that cannot be read is built anew, as a missing one is.
+					return true;
+				}
+				finally
+				{
+					textReader.Close();
+				}
 				if (this._current_wireshark_fields.WiresharkVersion == this._tshark_app.VersionString)
 				{
 					this._build_new_fields_file = false;
