@@ -154,17 +154,11 @@ namespace QuaveLix.Tests
 
                 // Programs that print nothing, then Wireshark 4.0's own, whose version is the third word
                 foreach (string name in new[] { "capinfos", "tshark" })
-                {
-                    WiresharkFixture.Link("/bin/true", empty_folder + "\\" + name + ".exe");
-                    WiresharkFixture.Link("/bin/true", Path.Combine(empty_folder, name + ".exe"));
-                }
+                    WiresharkFixture.LinkProgram("/bin/true", empty_folder, name);
                 AssertNotValid("Application gave no output!");
 
                 foreach (string name in new[] { "capinfos", "tshark" })
-                {
-                    File.Delete(Path.Combine(empty_folder, name + ".exe"));
-                    WiresharkFixture.Link("/usr/bin/" + name, Path.Combine(empty_folder, name + ".exe"));
-                }
+                    WiresharkFixture.LinkProgram("/usr/bin/" + name, empty_folder, name);
                 AssertNotValid("", ThreadStatusState.Completed);
             }
             finally

@@ -29,11 +29,7 @@ namespace QuaveLix.Tests
             Directory.CreateDirectory(WiresharkFolder);
 
             foreach (string name in new[] { "tshark", "capinfos" })
-            {
-                string stub = Path.Combine(Repository, "stubs", name);
-                Link(stub, WiresharkFolder + "\\" + name + ".exe");
-                Link(stub, Path.Combine(WiresharkFolder, name + ".exe"));
-            }
+                LinkProgram(Path.Combine(Repository, "stubs", name), WiresharkFolder, name);
 
             Register(WiresharkFolder);
         }
@@ -90,9 +86,19 @@ namespace QuaveLix.Tests
             Directory.Delete(Path.GetDirectoryName(WiresharkFolder), true);
         }
 
-        public static void Link(string target, string link)
+        /// <summary>
+        /// Links target as the program name.exe of folder, under both names that Mono needs, replacing any
+        /// earlier link.
+        /// </summary>
+        public static void LinkProgram(string target, string folder, string name)
         {
-            Process.Start(new ProcessStartInfo("ln", "-s \"" + target + "\" \"" + link + "\"") { UseShellExecute = false }).WaitForExit();
+            Link(target, folder + "\\" + name + ".exe");
+            Link(target, Path.Combine(folder, name + ".exe"));
+        }
+
+        private static void Link(string target, string link)
+        {
+            Process.Start(new ProcessStartInfo("ln", "-sf \"" + target + "\" \"" + link + "\"") { UseShellExecute = false }).WaitForExit();
         }
 
         private static string FindRepository()
