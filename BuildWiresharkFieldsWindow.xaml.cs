@@ -118,7 +118,7 @@ namespace QuaveLix
 				this._status_message = "Generating Fields File";
 				this._tshark_app.RedirectToTemporaryFile = true;
 				this._tshark_app.TemporaryFile = new FileInfo(this._temporary_directory + "\\QuaveLix_Wireshark_Fields.txt");
-				if (this._tshark_app.BuildWiresharkFields() != QuaveLix.Generic.Enums.AnalysisStatus.END_PROCESS)
+				if (this._tshark_app.BuildWiresharkFields() != QuaveLix.Generic.Enums.AnalysisStatus.Success)
 				{
 					this._error_message = "Problem Generating Fields File";
 					return false;

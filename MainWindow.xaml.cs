@@ -735,7 +735,7 @@ namespace QuaveLix
             TimeSpan process_duration = new TimeSpan();
 
             // Start the timer...
-            if (_capinfos.Status != Enums.ThreadStatusState.Active || _capinfos.Status != Enums.ThreadStatusState.Neutral)
+            if (_capinfos.Status != Enums.ThreadStatusState.Running || _capinfos.Status != Enums.ThreadStatusState.NotInitialized)
             {
                 _process_log.Add(DateTime.Now.ToString() + ": Validate Capture File: Started.");
                 validate_status = Enums.AnalysisStatus.Success;

@@ -2,30 +2,24 @@ namespace QuaveLix.Generic.Enums
 {
     /// <summary>
     /// State of a worker thread (ThreadWrapper, ProcessTask) or of a Wireshark application call.
-    /// The upper-case and older names are other names of the same states.
     /// </summary>
     public enum ThreadStatusState
     {
         NotInitialized,
         Running,
         Completed,
-        Aborted,
-        THREAD_RUNNING = Running,
-        THREAD_COMPLETE = Completed,
-        Active = Running,
-        Neutral = NotInitialized
+        Aborted
     }
 
     /// <summary>
-    /// Result of one step of an analysis.  END_PROCESS is another name of Success.
+    /// Result of one step of an analysis.
     /// </summary>
     public enum AnalysisStatus
     {
         Success,
         WarningWithData,
         Failure,
-        NoData,
-        END_PROCESS = Success
+        NoData
     }
 
     /// <summary>

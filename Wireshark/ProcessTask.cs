@@ -19,7 +19,7 @@ namespace QuaveLix.Wireshark
             System.Diagnostics.Process process_it = new System.Diagnostics.Process();
 
             _progress = 0;
-            Status = QuaveLix.Generic.Enums.ThreadStatusState.THREAD_RUNNING;
+            Status = QuaveLix.Generic.Enums.ThreadStatusState.Running;
             process_startup_info.FileName = _application.FullName;
             process_startup_info.Arguments = _arguments;
             process_startup_info.CreateNoWindow = true;
@@ -50,7 +50,7 @@ namespace QuaveLix.Wireshark
        
         protected override void OnCompleted()
         {
-            Status = QuaveLix.Generic.Enums.ThreadStatusState.THREAD_COMPLETE;
+            Status = QuaveLix.Generic.Enums.ThreadStatusState.Completed;
             _progress = 100;
         }
         #endregion Base Class Override Methods

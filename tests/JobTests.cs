@@ -76,7 +76,7 @@ namespace QuaveLix.Tests
         {
             WiresharkFields fields = _wireshark.Fields;
 
-            Assert.Equal(AnalysisStatus.END_PROCESS, _wireshark.FieldsStatus);
+            Assert.Equal(AnalysisStatus.Success, _wireshark.FieldsStatus);
             Assert.Contains(fields.WiresharkProtocols, p => p.Abbreviation == "enip" && p.Name == "EtherNet/IP (Industrial Protocol)");
             WiresharkHeaderField connid = fields.WiresharkHeaderFields.Single(f => f.Abbreviation == "enip.cpf.sai.connid");
             Assert.Equal("Connection ID", connid.Name);
