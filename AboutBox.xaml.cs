@@ -165,7 +165,7 @@ namespace QuaveLix
 			object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(T), false);
 			if (customAttributes.Length > 0)
 			{
-				T attribute = (T)((object)customAttributes[0]);
+				T attribute = (T)customAttributes[0];
 				PropertyInfo property = attribute.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
 				if (property != null)
 				{

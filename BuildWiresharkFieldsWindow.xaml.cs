@@ -16,7 +16,7 @@ namespace QuaveLix
 
 		private DispatcherTimer _timer = new DispatcherTimer();
 
-		private bool? _result = new bool?(false);
+		private bool? _result = false;
 
 		private string _status_message = "";
 
@@ -95,7 +95,7 @@ namespace QuaveLix
 		{
 			if (this.BuildBaseFieldsFile() && this.ReadBaseFieldsFile() && this.ExportXmlFieldsFile())
 			{
-				this._result = new bool?(true);
+				this._result = true;
 			}
 		}
 
@@ -107,8 +107,7 @@ namespace QuaveLix
 
 		private bool BuildBaseFieldsFile()
 		{
-			bool? isValid = this._tshark_app.IsValid;
-			if (!isValid.HasValue)
+			if (!this._tshark_app.IsValid.HasValue)
 			{
 				this._status_message = "Validating TShark";
 				this._tshark_app.ValidateApplication();
@@ -144,7 +143,7 @@ namespace QuaveLix
 				if (text.StartsWith("P", true, CultureInfo.CurrentCulture))
 				{
 					WiresharkProtocol wiresharkProtocol = new WiresharkProtocol();
-					if (((WiresharkField)wiresharkProtocol).TryParse(text))
+					if (wiresharkProtocol.TryParse(text))
 					{
 						this._current_wireshark_fields.WiresharkProtocols.Add(wiresharkProtocol);
 					}
@@ -152,7 +151,7 @@ namespace QuaveLix
 				else if (text.StartsWith("F", true, CultureInfo.CurrentCulture))
 				{
 					WiresharkHeaderField wiresharkHeaderField = new WiresharkHeaderField();
-					if (((WiresharkField)wiresharkHeaderField).TryParse(text))
+					if (wiresharkHeaderField.TryParse(text))
 					{
 						this._current_wireshark_fields.WiresharkHeaderFields.Add(wiresharkHeaderField);
 					}

@@ -16,7 +16,7 @@ namespace QuaveLix
 
 		private DispatcherTimer _timer = new DispatcherTimer();
 
-		private bool? _result = new bool?(false);
+		private bool? _result = false;
 
 		private string _status_message = "";
 
@@ -109,7 +109,7 @@ namespace QuaveLix
 		{
 			if (this.InitializeWiresharkApplications() && this.ReadWiresharkFieldsFile())
 			{
-				this._result = new bool?(true);
+				this._result = true;
 			}
 		}
 
@@ -123,15 +123,13 @@ namespace QuaveLix
 		{
 			this._status_message = "Validating Wireshark Applications";
 			this._capinfos_app.ValidateApplication();
-			bool? isValid = this._capinfos_app.IsValid;
-			if (!(isValid.GetValueOrDefault() || !isValid.HasValue))
+			if (this._capinfos_app.IsValid == false)
 			{
 				this._error_message = "Capinfos Not Valid";
 				return false;
 			}
 			this._tshark_app.ValidateApplication();
-			isValid = this._tshark_app.IsValid;
-			if (!(isValid.GetValueOrDefault() || !isValid.HasValue))
+			if (this._tshark_app.IsValid == false)
 			{
 				this._error_message = "TShark Not Valid";
 				return false;

@@ -67,9 +67,9 @@ namespace QuaveLix.Data {
     void CalculateMean(List<double> set) {
       double sum = 0;
       for (int i = 0; i < set.Count; ++i) {
-        sum += (double)set[i];
+        sum += set[i];
       }
-      if (set.Count > 0) _mean = Math.Round((double)(sum / set.Count), 3);
+      if (set.Count > 0) _mean = Math.Round(sum / set.Count, 3);
       else _mean = 0;
     }
 
@@ -80,7 +80,7 @@ namespace QuaveLix.Data {
       }
       temp.Sort();
       int median1 = (int)Math.Floor((double)temp.Count / 2);
-      if (temp.Count > 0) _median = Math.Round((double)temp[median1], 3);
+      if (temp.Count > 0) _median = Math.Round(temp[median1], 3);
       else _median = 0;
     }
 
@@ -113,8 +113,8 @@ namespace QuaveLix.Data {
       if (set.Count > 1) {
         int i;
         for (i=0; i < set.Count; ++i) {
-          deviation = (double)set[i] - Mean;
-          sum += (double)deviation;
+          deviation = set[i] - Mean;
+          sum += deviation;
           sum_of_deviation_absolute += Math.Abs(deviation);
           sum_of_deviation_squared += deviation * deviation;
           sum_of_deviation_squared_cubed += deviation * deviation * deviation;
