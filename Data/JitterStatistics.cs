@@ -102,8 +102,8 @@ namespace QuaveLix.Data {
       double sum = 0;                                // population moment
       double deviation;
       double sum_of_deviation_squared = 0;           // sample moment
-      double sum_of_deviation_squared_cubed = 0;     // population moment
-      double sum_of_deviation_squared_quad = 0;      // population moment
+      double sum_of_deviation_cubed = 0;             // population moment
+      double sum_of_deviation_quad = 0;              // population moment
       double sum_of_deviation_absolute = 0;          // sample moment
       double average_deviation = 0;
       double variance = 0;
@@ -117,15 +117,15 @@ namespace QuaveLix.Data {
           sum += deviation;
           sum_of_deviation_absolute += Math.Abs(deviation);
           sum_of_deviation_squared += deviation * deviation;
-          sum_of_deviation_squared_cubed += deviation * deviation * deviation;
-          sum_of_deviation_squared_quad += deviation * deviation * deviation * deviation;
+          sum_of_deviation_cubed += deviation * deviation * deviation;
+          sum_of_deviation_quad += deviation * deviation * deviation * deviation;
         }
         average_deviation = sum_of_deviation_absolute / set.Count;
         variance = (sum_of_deviation_squared - sum * sum / set.Count) / (set.Count - 1);
         standard_deviation = Math.Sqrt(variance);
         if (variance != 0) {
-          skewness = sum_of_deviation_squared_cubed / (set.Count * variance * standard_deviation);
-          kurtosis = sum_of_deviation_squared_quad / (set.Count * variance * variance) - 3;
+          skewness = sum_of_deviation_cubed / (set.Count * variance * standard_deviation);
+          kurtosis = sum_of_deviation_quad / (set.Count * variance * variance) - 3;
         }
       }
       _average_deviation = Math.Round(average_deviation, 3);
