@@ -31,7 +31,7 @@ namespace QuaveLix.Tests
             _wireshark = wireshark;
         }
 
-        // Job 1, start-up: InitializeQuaveLixWindow validates both tools, then reads the cached fields file.
+        // Start-up: InitializeQuaveLixWindow validates both tools, then reads the cached fields file.
         [Fact]
         public void StartUpValidatesBothToolsAndReadsTheFieldsFileBack()
         {
@@ -70,7 +70,7 @@ namespace QuaveLix.Tests
             Assert.Equal("Connection Identifier", read_field.FieldDescription);
         }
 
-        // Job 2, Build Wireshark Fields File.
+        // Build Wireshark Fields File.
         [Fact]
         public void BuildFieldsFileGivesProtocolsAndHeaderFields()
         {
@@ -84,7 +84,7 @@ namespace QuaveLix.Tests
             Assert.Equal("Common Packet Format: Sequenced Address Item, Connection Identifier", connid.FieldDescription);
         }
 
-        // Job 3, Protocol Profiles: the field types of MainWindow.BuildWiresharkFieldTypes, and the lookup of
+        // Protocol Profiles: the field types of MainWindow.BuildWiresharkFieldTypes, and the lookup of
         // a header field's type that CheckWiresharkProtocolMetric makes.
         [Fact]
         public void ProtocolProfilesFindTheTypeOfAHeaderField()
@@ -109,7 +109,7 @@ namespace QuaveLix.Tests
             Assert.Same(WiresharkFieldType.UInt32, types[field_types.IndexOf(connid.Type)]);
         }
 
-        // Job 4, Analyze: capinfos validates the capture, tshark writes its PSML, the packets are grouped by
+        // Analyze: capinfos validates the capture, tshark writes its PSML, the packets are grouped by
         // network pair, and the pair with 10 or more packets gives a dataset of intervals (MainWindow's steps).
         [Fact]
         public void AnalyzeGivesTheJitterOfEachNetworkPair()
@@ -210,7 +210,7 @@ namespace QuaveLix.Tests
 
     public class DeviceIpTests
     {
-        // Job 7, Device IP box: the box's colour and the default filter rest on IPv4Addr.IsValid.
+        // Device IP box: the box's colour and the default filter rest on IPv4Addr.IsValid.
         [Fact]
         public void DeviceIpAcceptsOnlyAnIPv4Address()
         {
